@@ -45,16 +45,15 @@ def tile(layer, x, y, z):
     """Base layers: a fill whose colour follows the layer and (x mod 3, y mod 3), so that no two
     neighbours share it, with a dark border.  Labels: transparent, with a cross placed by
     (x mod 4, y mod 4) and z."""
-    shade = {"k": (40, 90, 40), "s": (60, 60, 120), "t": (150, 120, 70), "m": (200, 200, 180)}
+    shade = {"k": (30, 70, 30), "s": (40, 40, 100), "t": (110, 80, 40), "m": (150, 150, 130)}
     if layer in shade:
         r, g, b = shade[layer]
-        k = (x % 3) * 3 + y % 3
-        fill = bytes(((r + 23 * k + 7 * z) % 256, (g + 41 * k) % 256, (b + 67 * k) % 256))
+        fill = bytes((r + 50 * (x % 3), g + 50 * (y % 3), b + 9 * (z % 8)))
         edge = bytes((0, 0, 0))
         inner = edge + fill * 254 + edge
         rows = [edge * 256] + [inner] * 254 + [edge * 256]
         return png(256, 256, rows, False)
-    colour = bytes((255, 255, 0, 255)) if layer == "h" else bytes((255, 0, 255, 255))
+    colour = bytes((255, 160, 0, 255)) if layer == "h" else bytes((255, 0, 255, 255))
     clear = bytes(4)
     cx, cy = 32 + 48 * (x % 4), 32 + 48 * (y % 4) + z % 8
     rows = []
