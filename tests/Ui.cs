@@ -78,7 +78,7 @@ public abstract class MapTest : IDisposable
         lock (StandIn.Requests) { StandIn.Requests.Clear(); }
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         foreach (Form form in Forms) { form.Dispose(); }
         Ui.WaitTiles();
