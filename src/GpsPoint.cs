@@ -67,7 +67,7 @@ class GpsPoint
 
     public string getLonStr()
     {
-        return WriteDms(Lon, "E", "W");
+        return WriteDms(Lon - Math.Floor((Lon + 180) / 360) * 360, "E", "W");
     }
 
     public string getLatStr()

@@ -17,6 +17,7 @@ public class CoordinateTests
         Assert.Equal("151,12,40.50W", southWest.getLonStr());
 
         Assert.Equal("1,0,0.00E", new GpsPoint(0.9999999, 0).getLonStr());
+        Assert.Equal("145,35,20.15W", new GpsPoint(214.41107, 0).getLonStr());
     }
 
     [Fact]

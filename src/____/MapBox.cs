@@ -21,7 +21,7 @@ namespace 谷歌地图
         public const int MaxZoom = 18;
 
         //网格间距可选值（秒）
-        private static readonly int[] GridSteps = { 1, 2, 5, 10, 30, 60, 120, 300, 600, 1800, 3600, 7200, 18000, 36000, 108000 };
+        private static readonly int[] GridSteps = { 1, 2, 5, 10, 30, 60, 120, 300, 600, 1800, 3600, 7200, 18000, 36000, 108000, 324000 };
 
         private PictureBox PicBox;
         private ToolStripProgressBar ProgressBar;
