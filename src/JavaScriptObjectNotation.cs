@@ -55,8 +55,8 @@ public class JSON
             while (true)
             {
                 JObject key = GetObject();
-                // A closing bracket yields null and ends the array; items go into the List base,
-                // not into dict.
+                // A closing bracket or the end of input yields null and ends the array; items go
+                // into the List base, not into dict.
                 if (key == null)
                 {
                     return jo;
@@ -64,7 +64,7 @@ public class JSON
                 jo.Add(key);
             }
         }
-        else if (next == "]")
+        else if (next == "]" || next == null)
         {
             return null;
         }
@@ -74,7 +74,7 @@ public class JSON
         }
         else
         {
-            JObject jo = new JObject(next);
+            JObject jo = new JObject(next.TrimStart('\"'));
             return jo;
         }
     }
@@ -101,13 +101,13 @@ public class JSON
         {
             case '\"':
                 // The closing quote is the next quote character, so an escaped quote inside a
-                // string ends it early.
+                // string ends it early. The opening quote is kept, so a quoted "," is no separator.
                 index = Json.IndexOf('\"', p + 1);
                 if (index < 0)
                 {
                     return null;
                 }
-                ret = Json.Substring(p + 1, index - p - 1);
+                ret = Json.Substring(p, index - p);
                 p = index + 1;
                 break;
             case '{':

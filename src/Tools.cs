@@ -127,9 +127,9 @@ class Tools
         byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str);
         for (int i = 0; i < byStr.Length; i++)
         {
-            // Every byte is escaped, even letters, in lowercase hex without padding, so byte 0x0A
-            // becomes "%a" not "%0a".
-            sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+            // Every byte is escaped, even letters, in two lowercase hex digits, so byte 0x0A
+            // becomes "%0a".
+            sb.Append(@"%" + byStr[i].ToString("x2"));
         }
         return (sb.ToString());
     }

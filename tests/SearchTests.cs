@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using 谷歌地图;
@@ -44,6 +45,18 @@ public class SearchTests : MapTest
         GpsPoint expected = new GpsPoint(108.964190, 34.219490).getTrueGpsPoint();
         Assert.Equal(expected.getLatStr(), box.MapCenterGps.getLatStr());
         Assert.Equal(expected.getLonStr(), box.MapCenterGps.getLonStr());
+    }
+
+    [Fact]
+    public async Task SearchTextIsEscapedByteForByteAndACutOffReplyEndsWhereItStops()
+    {
+        Assert.Equal("%e9%92%9f%e6%a5%bc%09%0a", Tools.UrlEncode("钟楼\t\n"));
+
+        Task<JSON> parse = Task.Run(() => new JSON("{\"suggestion\":[{\"query\":\"西安市钟楼\"},{\"query\":\"西安市鼓楼\"}"));
+        Assert.Same(parse, await Task.WhenAny(parse, Task.Delay(5000)));
+        JObject suggestion = (await parse).JOBJECT["suggestion"];
+        Assert.Equal(2, suggestion.Count);
+        Assert.Equal("西安市鼓楼", suggestion[1]["query"].StrValue);
     }
 
     [Fact]

@@ -123,9 +123,13 @@ static class Ui
         Get<ToolStripItem>(form, item).PerformClick();
     }
 
-    /// <summary>Raises a mouse event on the control as the window system does.</summary>
+    /// <summary>
+    /// Raises a mouse event on the control as the window system does; a wheel turns where the
+    /// pointer is.
+    /// </summary>
     public static void Mouse(Control control, string what, MouseButtons button, int x, int y, int delta = 0)
     {
+        if (what == "Wheel") { Cursor.Position = control.PointToScreen(new Point(x, y)); }
         Call(control, "OnMouse" + what, new MouseEventArgs(button, 1, x, y, delta));
     }
 

@@ -412,6 +412,8 @@ namespace 谷歌地图
                 Pen pen = new Pen(Color.White);
                 e.Graphics.FillRectangle(semiTransBrush2, x, y, w, h);
                 e.Graphics.DrawRectangle(pen, x, y, w, h);
+                semiTransBrush2.Dispose();
+                pen.Dispose();
 
 
             }
@@ -424,7 +426,7 @@ namespace 谷歌地图
         private void Form1_MouseWheel(object sender, MouseEventArgs e)
         {
             if (e.Delta == 0) { return; }
-            if (PicBox.Bounds.Contains(e.Location) == true)
+            if (PicBox.Bounds.Contains(CenterPanel.PointToClient(MousePosition)) == true)
             {
                 int oldZoom = box.MapZoom;
                 if (e.Delta > 0)
@@ -449,6 +451,7 @@ namespace 谷歌地图
                     {
                         Bitmap bmap = new Bitmap(PicBox.Image, PicBox.Image.Width * 2, PicBox.Image.Height * 2);
                         g.DrawImage(bmap, -PicBox.Image.Width / 2, -PicBox.Image.Height / 2);
+                        bmap.Dispose();
                     }
                     else
                     {
@@ -457,6 +460,7 @@ namespace 谷歌地图
                         Bitmap bmap = new Bitmap(PicBox.Image, PicBox.Image.Width / 2, PicBox.Image.Height / 2);
                         g.Clear(Color.Black);
                         g.DrawImage(bmap, PicBox.Image.Width / 4, PicBox.Image.Height / 4);
+                        bmap.Dispose();
                     }
                     PicBox.Refresh();
                     g.Dispose();
@@ -549,7 +553,7 @@ namespace 谷歌地图
 
             JSON json = new JSON(strResult);
 
-            if (json.JOBJECT["suggestion"] == null)
+            if (json.JOBJECT == null || json.JOBJECT["suggestion"] == null)
             {
                 ChangeMapAddress();
                 return;
