@@ -1,5 +1,5 @@
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using 谷歌地图;
@@ -48,13 +48,16 @@ public class SearchTests : MapTest
     }
 
     [Fact]
-    public async Task SearchTextIsEscapedByteForByteAndACutOffReplyEndsWhereItStops()
+    public void SearchTextIsEscapedByteForByteAndACutOffReplyEndsWhereItStops()
     {
         Assert.Equal("%e9%92%9f%e6%a5%bc%09%0a", Tools.UrlEncode("钟楼\t\n"));
 
-        Task<JSON> parse = Task.Run(() => new JSON("{\"suggestion\":[{\"query\":\"西安市钟楼\"},{\"query\":\"西安市鼓楼\"}"));
-        Assert.Same(parse, await Task.WhenAny(parse, Task.Delay(5000)));
-        JObject suggestion = (await parse).JOBJECT["suggestion"];
+        JSON json = null;
+        Thread parse = new Thread(() => json = new JSON("{\"suggestion\":[{\"query\":\"西安市钟楼\"},{\"query\":\"西安市鼓楼\"}"));
+        parse.IsBackground = true;
+        parse.Start();
+        Assert.True(parse.Join(5000), "the parser did not stop at the end of the text");
+        JObject suggestion = json.JOBJECT["suggestion"];
         Assert.Equal(2, suggestion.Count);
         Assert.Equal("西安市鼓楼", suggestion[1]["query"].StrValue);
     }
