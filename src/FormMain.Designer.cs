@@ -359,7 +359,7 @@ namespace 谷歌地图
             this.选择区域截取ToolStripMenuItem.Name = "选择区域截取ToolStripMenuItem";
             this.选择区域截取ToolStripMenuItem.Size = new System.Drawing.Size(232, 22);
             this.选择区域截取ToolStripMenuItem.Text = "选择区域截取";
-            this.选择区域截取ToolStripMenuItem.Click += new System.EventHandler(this.brnPrintMethod1_Click);
+            this.选择区域截取ToolStripMenuItem.Click += new System.EventHandler(this.btnPrintMethod1_Click);
             // 
             // 地图木马计截取待制作ToolStripMenuItem
             // 

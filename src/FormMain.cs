@@ -32,14 +32,14 @@ namespace 谷歌地图
         {
 
             //初始化变量
-            this.MouseWheel += new MouseEventHandler(Form1_MouseWheel);
+            this.MouseWheel += new MouseEventHandler(FormMain_MouseWheel);
 
             box = new MapBox(PicBox, toolProgressBar);
             LeftPanel.Visible = false;
             toolProgressBar.Visible = false;
 
             // Runs before the first LoadShowMap so stored URLs are used for the first tiles.
-            UpdateUrlsFormReg();
+            UpdateUrlsFromReg();
 
             // The starting centre is given as a text coordinate that GpsPoint parses.
             box.MapCenterGps = new GpsPoint("西安市钟楼 34,15,39.63N 108,56,32.35E");
@@ -59,7 +59,7 @@ namespace 谷歌地图
         /// Registry values replace the built-in tile URLs only when present and longer than 10
         /// characters. Otherwise the GoogleMap defaults stay.
         /// </summary>
-        private void UpdateUrlsFormReg()
+        private void UpdateUrlsFromReg()
         {
             RegEdit reg = new RegEdit("GoogleMap");
             string tempStr=null;
@@ -194,7 +194,7 @@ namespace 谷歌地图
             }
         }
 
-        private void brnPrintMethod1_Click(object sender, EventArgs e)
+        private void btnPrintMethod1_Click(object sender, EventArgs e)
         {
             // A right-drag sets mouseMovePoint apart from mouseDownPoint. Zero width or zero
             // height means no area has been selected yet.
@@ -423,7 +423,7 @@ namespace 谷歌地图
         /// Wheel events reach the form; PicBox_MouseEnter gives PicBox focus so the wheel is
         /// delivered while over the map.
         /// </summary>
-        private void Form1_MouseWheel(object sender, MouseEventArgs e)
+        private void FormMain_MouseWheel(object sender, MouseEventArgs e)
         {
             if (e.Delta == 0) { return; }
             if (PicBox.Bounds.Contains(CenterPanel.PointToClient(MousePosition)) == true)

@@ -80,30 +80,30 @@ namespace 谷歌地图
                 {
                     PosEnd = strHtml.IndexOf('"', PosStart + 1);
                     // The page escapes ampersands as \x26 inside scripts; turning them back lets
-                    // GerVer find the '&' after each version.
+                    // GetVer find the '&' after each version.
                     strUrl = strHtml.Substring(PosStart + 1, PosEnd - PosStart - 1).Replace("\\x26", "&");
                     Posb = PosEnd + 1;
-                    // GerVer returns -1 when the tag is absent, so only positive versions are kept
+                    // GetVer returns -1 when the tag is absent, so only positive versions are kept
                     // and a 0 means not found.
-                    if (GerVer(strUrl, "h@") > 0)
+                    if (GetVer(strUrl, "h@") > 0)
                     {
-                        GD_h = GerVer(strUrl, "h@");
+                        GD_h = GetVer(strUrl, "h@");
                     }
-                    if (GerVer(strUrl, "s@") > 0)
+                    if (GetVer(strUrl, "s@") > 0)
                     {
-                        GD_s = GerVer(strUrl, "s@");
+                        GD_s = GetVer(strUrl, "s@");
                     }
-                    if (GerVer(strUrl, "t@") > 0)
+                    if (GetVer(strUrl, "t@") > 0)
                     {
-                        GD_t = GerVer(strUrl, "t@");
+                        GD_t = GetVer(strUrl, "t@");
                     }
-                    if (GerVer(strUrl, "r@") > 0)
+                    if (GetVer(strUrl, "r@") > 0)
                     {
-                        GD_r = GerVer(strUrl, "r@");
+                        GD_r = GetVer(strUrl, "r@");
                     }
-                    if (GerVer(strUrl, "m@") > 0)
+                    if (GetVer(strUrl, "m@") > 0)
                     {
-                        GD_m = GerVer(strUrl, "m@");
+                        GD_m = GetVer(strUrl, "m@");
                     }
                 }
             }
@@ -119,9 +119,9 @@ namespace 谷歌地图
                     PosEnd = strHtml.IndexOf('"', PosStart + 1);
                     strUrl = strHtml.Substring(PosStart + 1, PosEnd - PosStart - 1).Replace("\\x26", "&");
                     Posb = PosEnd + 1;
-                    if (GerVer(strUrl, "v=") > 0)
+                    if (GetVer(strUrl, "v=") > 0)
                     {
-                        GM_v = GerVer(strUrl, "v=");
+                        GM_v = GetVer(strUrl, "v=");
                     }
                 }
             }
@@ -171,7 +171,7 @@ namespace 谷歌地图
         }
 
         //取得地图版本
-        private int GerVer(string url, string VerBegin)
+        private int GetVer(string url, string VerBegin)
         {
             char[] MyChar = new char[2] { '&', ',' };
             int i = url.IndexOf(VerBegin);

@@ -119,10 +119,10 @@ public class UpdateTests : MapTest
     public void GerVerReadsTheNumberAfterTheTagUpToAnAmpersandOrComma()
     {
         FormUpdate update = new FormUpdate();
-        Assert.Equal(126, Ui.Call(update, "GerVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "t@"));
-        Assert.Equal(160, Ui.Call(update, "GerVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "r@"));
-        Assert.Equal(-1, Ui.Call(update, "GerVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "h@"));
-        Assert.Equal(-1, Ui.Call(update, "GerVer", "http://khm0.google.com/kh/v=101", "v="));
+        Assert.Equal(126, Ui.Call(update, "GetVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "t@"));
+        Assert.Equal(160, Ui.Call(update, "GetVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "r@"));
+        Assert.Equal(-1, Ui.Call(update, "GetVer", "http://mt0.google.cn/vt/lyrs=t@126,r@160&hl=zh-CN", "h@"));
+        Assert.Equal(-1, Ui.Call(update, "GetVer", "http://khm0.google.com/kh/v=101", "v="));
         update.Dispose();
     }
 }
