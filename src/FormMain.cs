@@ -138,7 +138,7 @@ namespace 谷歌地图
                 // Separators in the list are skipped. The item whose Text matches the sender
                 // becomes checked, and all others are cleared.
                 if (item.GetType() != typeof(ToolStripMenuItem)) { continue; }
-                if (((ToolStripMenuItem)item).Text == ((ToolStripMenuItem)sender).Text)
+                if (item.Text == ((ToolStripMenuItem)sender).Text)
                 {
                     //设置成当前地图
                     ((ToolStripMenuItem)item).Checked = true;
@@ -164,7 +164,7 @@ namespace 谷歌地图
             foreach (ToolStripItem item in toolMapBackSelect.DropDownItems)
             {
                 if (item.GetType() != typeof(ToolStripMenuItem)) { continue; }
-                if (((ToolStripMenuItem)item).Text == ((ToolStripMenuItem)sender).Text)
+                if (item.Text == ((ToolStripMenuItem)sender).Text)
                 {
                     //设置成当前地图
                     ((ToolStripMenuItem)item).Checked = true;
@@ -206,7 +206,7 @@ namespace 谷歌地图
             }
 
             //计算center
-            MapPoint MapCenter = box.MapCenterGps.getMapPoint((int)box.MapZoom);
+            MapPoint MapCenter = box.MapCenterGps.getMapPoint(box.MapZoom);
 
             // Dividing the pixel offset from the box centre by 256 turns it into map units at the
             // current zoom. For example, a corner 100 px right of centre lands 100 / 256 =
@@ -336,7 +336,7 @@ namespace 谷歌地图
                 if (PicBox.Left != 0 || PicBox.Top != 0)
                 {
                     //计算center
-                    MapPoint MapCenter = box.MapCenterGps.getMapPoint((int)box.MapZoom);
+                    MapPoint MapCenter = box.MapCenterGps.getMapPoint(box.MapZoom);
                     MapCenter.MapX -= PicBox.Left / 256.0;
                     MapCenter.MapY -= PicBox.Top / 256.0;
                     box.MapCenterGps = MapCenter.getGpsPoint(box.MapZoom);
@@ -377,7 +377,7 @@ namespace 谷歌地图
             {
 
                 //计算center
-                MapPoint MapCenter = box.MapCenterGps.getMapPoint((int)box.MapZoom);
+                MapPoint MapCenter = box.MapCenterGps.getMapPoint(box.MapZoom);
                 MapCenter.MapX += (e.X - PicBox.Width / 2) / 256.0;
                 MapCenter.MapY += (e.Y - PicBox.Height / 2) / 256.0;
                 GpsPoint MapCenterGps = MapCenter.getGpsPoint(box.MapZoom);

@@ -54,14 +54,14 @@ public class JSON
             JObject jo = new JObject();
             while (true)
             {
-                JObject key = GetObject();
+                JObject item = GetObject();
                 // A closing bracket or the end of input yields null and ends the array; items go
                 // into the List base, not into dict.
-                if (key == null)
+                if (item == null)
                 {
                     return jo;
                 }
-                jo.Add(key);
+                jo.Add(item);
             }
         }
         else if (next == "]" || next == null)

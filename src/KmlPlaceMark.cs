@@ -15,8 +15,7 @@ class KmlPlaceMark
     {
         str = str.Trim();
         Name = name;
-        string s = str;
-        string[] splitStr = s.Split(new char[] { ' ' });
+        string[] splitStr = str.Split(new char[] { ' ' });
         if(splitStr.Length == 1)
         {
             this.Point = ReadGpsStr(splitStr[0]);
@@ -42,8 +41,7 @@ class KmlPlaceMark
     /// </summary>
     private GpsPoint ReadGpsStr(string str)
     {
-        string s = str;
-        string[] splitStr = s.Split(new char[] { ',' });
+        string[] splitStr = str.Split(new char[] { ',' });
         if(splitStr.Length != 3)
         {
             return null;

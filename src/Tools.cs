@@ -167,7 +167,7 @@ class Tools
         {
             return null;
         }
-        origStr = origStr.Substring(0, origStr.IndexOf(strEnd));
+        origStr = origStr.Substring(0, posE);
         return origStr;
     }
 }
